@@ -1,0 +1,17 @@
+using UnityEngine;
+using System.Collections;
+
+public class TimeManager : MonoBehaviour
+{
+    public void DoSlowMotion(float slowTimeTo, float howManyTime)
+    {
+       Time.timeScale = slowTimeTo;
+	   StartCoroutine(CoDoSlowMotion(howManyTime));
+    }
+
+	IEnumerator CoDoSlowMotion(float howManyTime)
+	{
+		yield return new WaitForSeconds(howManyTime);
+		Time.timeScale = 1f;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class bugGreen : bug {
+    
+    void Awake()
+    {
+        // Must run in Awake so the flag is set before the base Start assigns life.
+        isGreenBug = true;
+        animBody = transform.Find("body").GetComponent<Animator>();
+        animFace = transform.Find("face").GetComponent<Animator>();
+    }
+}
