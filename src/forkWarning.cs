@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class forkWarning : MonoBehaviour
+{
+    public void PlayAnim()
+    {
+        GetComponent<Animation>().Play();
+    }
+}
