@@ -81,6 +81,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
+        public T[] GetComponents<T>() where T : Component => components.OfType<T>().Where(c => !c.destroyed).ToArray();
 
         /// <summary>Built-in components are there on first use; scripts and physics are never made up.</summary>
         public Component GetComponent(Type type)

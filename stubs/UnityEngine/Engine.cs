@@ -18,6 +18,8 @@ namespace UnityEngine
         public static int frame;
 
         internal static List<GameObject> objects = new List<GameObject>();
+        /// <summary>The scene's live objects, for the host to show.</summary>
+        public static IEnumerable<GameObject> Objects => objects.Where(g => !g.destroyed).ToList();
         internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static List<Repeat> invokes = new List<Repeat>();

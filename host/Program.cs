@@ -1,0 +1,138 @@
+// The program's start. It does Unity's part: loads the scenes from the splash on, runs frames of
+// 1/60 s and passes typed input on as taps, swipes and button clicks, one command a line:
+//   wait S | tap X Y | swipe X1 Y1 X2 Y2 | click METHOD [OBJECT] | type TEXT | level N | show | quit
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Host
+{
+    public static string scene;
+    static string caption = "";
+
+    public static void Main()
+    {
+        Start();
+        string line;
+        while (!Engine.quit && (line = Console.ReadLine()) != null)
+            Run(line);
+    }
+
+    /// <summary>A fresh start: nothing left of a previous run but PlayerPrefs, then the splash.</summary>
+    public static void Start()
+    {
+        Engine.Reset();
+        caption = "";
+        SceneManager.builder = Scenes.Build;
+        Engine.Load("splash");
+    }
+
+    public static void Run(string line)
+    {
+        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0 || w[0].StartsWith("#")) return;
+        Func<int, float> num = i => float.Parse(w[i], CultureInfo.InvariantCulture);
+        switch (w[0])
+        {
+            case "wait": Wait(num(1)); break;
+            case "tap": Touch(new Vector2(num(1), num(2)), new Vector2(num(1), num(2))); break;
+            case "swipe": Touch(new Vector2(num(1), num(2)), new Vector2(num(3), num(4))); break;
+            case "click": Click(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null); break;
+            case "type": GameObject.Find("inputText").GetComponent<Text>().text = line.Trim().Substring(4).Trim(); break;
+            case "level":
+                if (myLevel.Get() == null) { Console.WriteLine("no map to choose a level on"); break; }
+                myLevel.Get().currentLevel = (int)num(1);
+                SceneManager.LoadScene("level");
+                Frame();
+                break;
+            case "show": Show(); break;
+            case "quit": Engine.quit = true; break;
+            default: Console.WriteLine("unknown command: " + w[0]); break;
+        }
+    }
+
+    public static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds * 60) && !Engine.quit; i++) Frame();
+    }
+
+    static void Frame()
+    {
+        Engine.Frame();
+        GameObject text = Engine.Objects.FirstOrDefault(g => g.name == "infoCaptionText");
+        string now = text == null ? "" : text.GetComponent<Text>().text;
+        if (now != caption && now != "") Console.WriteLine("caption: " + now);
+        caption = now;
+    }
+
+    /// <summary>A touch that begins in one frame and ends in the next.</summary>
+    static void Touch(Vector2 from, Vector2 to)
+    {
+        Input.Feed(new Touch { position = from, phase = TouchPhase.Began });
+        Frame();
+        Input.Feed(new Touch { position = to, phase = TouchPhase.Ended });
+        Frame();
+    }
+
+    /// <summary>A UI button: the public method on the named object's script, or on the first script that has it.</summary>
+    static void Click(string method, string objectName)
+    {
+        foreach (GameObject go in Engine.Objects.Where(g => objectName == null || g.name == objectName))
+            foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+            {
+                MethodInfo m = mb.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
+                if (m == null) continue;
+                try { m.Invoke(mb, null); }
+                catch (TargetInvocationException e)
+                {
+                    Engine.errors.Add(e.InnerException.ToString());
+                    Console.WriteLine("error: " + e.InnerException.Message);
+                }
+                Frame();
+                return;
+            }
+        Console.WriteLine("no button for " + method);
+    }
+
+    /// <summary>The scene's name, the 11x7 board as letters (top row first) and every Text that holds something.</summary>
+    public static void Show()
+    {
+        char[,] board = new char[11, 7];
+        foreach (GameObject go in Engine.Objects.Where(g => g.activeInHierarchy))
+        {
+            char c = Letter(go);
+            int x = Mathf.RoundToInt(go.transform.position.x), y = Mathf.RoundToInt(go.transform.position.y);
+            if (c != ' ' && x >= 0 && x < 11 && y >= 0 && y < 7) board[x, y] = c;
+        }
+        Console.WriteLine("scene: " + scene);
+        for (int y = 6; y >= 0; y--)
+            Console.WriteLine("  " + string.Concat(Enumerable.Range(0, 11).Select(x => board[x, y] == '\0' ? '.' : board[x, y])));
+        foreach (GameObject go in Engine.Objects)
+        {
+            Text t = go.GetComponents<Text>().FirstOrDefault();
+            if (t != null && t.text != "") Console.WriteLine(go.name + ": " + t.text.Replace("\n", " | ").TrimEnd(' ', '|'));
+        }
+    }
+
+    /// <summary>B brick, H heart, P pill, O bomb, C chili, G gift, p poop, g/b/r bugs, 1/2 the players' creatures.</summary>
+    public static char Letter(GameObject go)
+    {
+        switch (go.tag)
+        {
+            case "brick": return 'B';
+            case "heart": return 'H';
+            case "bluePill": return 'P';
+            case "bomb": return 'O';
+            case "chili": return 'C';
+            case "gift": return 'G';
+            case "poop": return 'p';
+            case "mainPlayer": return go.name.StartsWith("mainPlayerVs2") ? '2' : '1';
+            case "bug": return go.GetComponent<bugRed>() != null ? 'r' : go.GetComponent<bugBlue>() != null ? 'b' : 'g';
+        }
+        return ' ';
+    }
+}
