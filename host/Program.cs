@@ -98,8 +98,20 @@ public static class Host
         Console.WriteLine("no button for " + method);
     }
 
-    /// <summary>The scene's name, the 11x7 board as letters (top row first) and every Text that holds something.</summary>
+    /// <summary>The scene's name, the 11x7 board as letters and every Text that holds something.</summary>
     public static void Show()
+    {
+        Console.WriteLine("scene: " + scene);
+        foreach (string row in Board()) Console.WriteLine("  " + row);
+        foreach (GameObject go in Engine.Objects)
+        {
+            Text t = go.GetComponents<Text>().FirstOrDefault();
+            if (t != null && t.text != "") Console.WriteLine(go.name + ": " + t.text.Replace("\n", " | ").TrimEnd(' ', '|'));
+        }
+    }
+
+    /// <summary>The board's rows as letters, the top row (y 6) first; '.' for an empty cell.</summary>
+    public static string[] Board()
     {
         char[,] board = new char[11, 7];
         foreach (GameObject go in Engine.Objects.Where(g => g.activeInHierarchy))
@@ -108,14 +120,7 @@ public static class Host
             int x = Mathf.RoundToInt(go.transform.position.x), y = Mathf.RoundToInt(go.transform.position.y);
             if (c != ' ' && x >= 0 && x < 11 && y >= 0 && y < 7) board[x, y] = c;
         }
-        Console.WriteLine("scene: " + scene);
-        for (int y = 6; y >= 0; y--)
-            Console.WriteLine("  " + string.Concat(Enumerable.Range(0, 11).Select(x => board[x, y] == '\0' ? '.' : board[x, y])));
-        foreach (GameObject go in Engine.Objects)
-        {
-            Text t = go.GetComponents<Text>().FirstOrDefault();
-            if (t != null && t.text != "") Console.WriteLine(go.name + ": " + t.text.Replace("\n", " | ").TrimEnd(' ', '|'));
-        }
+        return Enumerable.Range(0, 7).Select(r => string.Concat(Enumerable.Range(0, 11).Select(x => board[x, 6 - r] == '\0' ? '.' : board[x, 6 - r]))).ToArray();
     }
 
     /// <summary>B brick, H heart, P pill, O bomb, C chili, G gift, p poop, g/b/r bugs, 1/2 the players' creatures.</summary>

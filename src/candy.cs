@@ -11,11 +11,10 @@ public class candy : MonoBehaviour {
     {
         GetComponent<SpriteRenderer>().color = new Color(Random.value, Random.value, Random.value);
         StartCoroutine(ActivateKinematic());
+        StartCoroutine(FadeOut());
+        StartCoroutine(DestroyMe());
     }
 
-    /// <summary>
-    /// These fade and destroy coroutines run only if something else starts them.
-    /// </summary>
     IEnumerator FadeOut()
     {
         yield return new WaitForSeconds(7);

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Bends each particle toward the next alive particle's position, drawing the group together.
+/// Bends each particle toward the next alive particle's position, the last toward the first,
+/// drawing the group together.
 /// </summary>
 [RequireComponent(typeof(ParticleSystem))]
 public class particleAttractorSelf : MonoBehaviour {
@@ -31,7 +32,7 @@ public class particleAttractorSelf : MonoBehaviour {
 			m_Particles[i].position = 
 				Vector3.SlerpUnclamped( 
 				m_Particles[i].position,
-                m_Particles[i + 1].position, 
+                m_Particles[(i + 1) % numParticlesAlive].position, 
 				step);
 		}
 		//Apply particles

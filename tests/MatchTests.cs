@@ -1,0 +1,102 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+
+public class MatchTests : GameTest
+{
+    static GameObject StartVersusMatch()
+    {
+        StartAtVersus();
+        Run("click InitGame");
+        WaitFor(() => mainGameVersus.Get().fPartidaActiva);
+        return Creatures("mainPlayerVs1(Clone)").Single();
+    }
+
+    [Fact]
+    public void VersusMatchEndsWithTheWinnerScoredBackAtTheMenuAndAnAdOnTheFifthRound()
+    {
+        sharedGameData.cntAds = 4;
+        int ads = Advertisement.shown;
+        StartVersusMatch();
+        Assert.Equal(2, Engine.Objects.Count(g => g.tag == "mainPlayer"));
+        // The board is symmetric through its middle.
+        foreach (GameObject go in Engine.Objects.Where(g => "BHPOC".Contains(Host.Letter(g))))
+            Assert.Contains(Engine.Objects, o => Host.Letter(o) == Host.Letter(go) && o.transform.position == new Vector3(10, 6, 0) - go.transform.position);
+
+        Creatures("mainPlayerVs2(Clone)").Single().transform.position = new Vector3(1, 3, 0);
+        Run("tap 100 300", "wait 4");
+        Assert.Empty(Creatures("mainPlayerVs2(Clone)"));
+        Assert.Equal(1f, Named("p1wins-label").GetComponent<CanvasGroup>().alpha);
+        Assert.Contains(Engine.Objects, g => g.name == "firework(Clone)");
+
+        Run("wait 9");
+        Assert.Equal("1", TextOf("p1ScoreText"));
+        Assert.Equal("0", TextOf("p2ScoreText"));
+        Assert.Empty(GameObject.FindGameObjectsWithTag("mainPlayer"));
+        Assert.Equal(1f, Named("menuMobile").GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(ads + 1, Advertisement.shown);
+    }
+
+    [Fact]
+    public void SoloLevelOneWonScoresWithComboThenTheLastHeartLostEndsAtTheSoloMenu()
+    {
+        StartAtVersus();
+        Run("click GoToSolo");
+        WaitFor(() => mainGameSolo.Get() != null && mainGameSolo.Get().fPartidaActiva);
+        GameObject bug = GameObject.FindGameObjectsWithTag("bug").Single();
+        GameObject creature = Creatures("mainPlayerSolo(Clone)").Single();
+        creature.transform.position = bug.transform.position - Vector3.right;
+
+        Run("tap 640 360", "wait 1.1");
+        Assert.Equal("1", TextOf("score"));
+        Assert.Equal("+2", TextOf("multiplicatorText1"));
+        Assert.Equal("Lv : 2", TextOf("level"));
+
+        Place(Prefabs.flame, creature.transform.position.x, creature.transform.position.y).GetComponent<flame>().isBug = true;
+        Run("wait 0.1");
+        Assert.Empty(Creatures("mainPlayerSolo(Clone)"));
+        WaitFor(() => Host.scene == "soloMenu", 10);
+        Run("wait 0.1");
+        Assert.Equal("1", TextOf("currentScoreText"));
+        Assert.Equal(1, PlayerPrefs.GetInt("hScore"));
+    }
+
+    [Fact]
+    public void StoryLevelOneBuildsItsBoardAndAWinUnlocksTheBlanketAndLevelTwo()
+    {
+        StartAtVersus();
+        Run("click GoToMap", "wait 2.1", "level 1", "wait 0.1");
+        Assert.Equal("level", Host.scene);
+        Assert.Contains("fadeInPlayersUI", Named("cutScene-label").GetComponent<Animation>().played);
+        WaitFor(() => mainGameLevel.Get().fPartidaActiva);
+        Assert.Equal(new[] { "....BBO....", "....BBB....", "....BBB...g", "1...BBB...g", "....BBB...g", "....BBB....", "....OBB...." }, Host.Board());
+
+        Creatures("mainPlayerLevel(Clone)").Single().transform.position = new Vector3(9, 3, 0);
+        Run("tap 600 300", "swipe 600 300 600 200", "swipe 600 300 700 300", "tap 600 300",
+            "swipe 600 300 600 400", "swipe 600 300 600 400", "swipe 600 300 700 300", "tap 600 300", "wait 1");
+        Assert.Empty(GameObject.FindGameObjectsWithTag("bug"));
+        Assert.Equal(1, PlayerPrefs.GetInt("blanket1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("blanketCount"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Lv2unlocked"));
+        Run("wait 12");
+        Assert.Equal("map1", Host.scene);
+    }
+
+    [Fact]
+    public void TheFifthBiteBreaksABrickAndUnlocksItsSkin()
+    {
+        GameObject creature = StartVersusMatch();
+        GameObject brick = GameObject.FindGameObjectsWithTag("brick").First();
+        string skin = brick.GetComponent<brick>().skinID;
+        creature.transform.position = brick.transform.position - Vector3.right;
+
+        Run("tap 100 300", "tap 100 300", "tap 100 300", "tap 100 300");
+        Assert.True(brick != null);
+        Run("tap 100 300");
+        Assert.True(brick == null);
+        Assert.Equal(1, PlayerPrefs.GetInt(skin));
+        Assert.Equal("New skin unlocked!", TextOf("infoCaptionText"));
+    }
+}
