@@ -30,6 +30,7 @@ public abstract class GameTest : IDisposable
     {
         board.Stop();
         File.Delete(prefs);
+        Assert.Empty(Engine.errors);
     }
 
     protected static void Run(params string[] lines)

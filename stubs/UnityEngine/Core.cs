@@ -12,8 +12,10 @@ namespace UnityEngine
         static int lastId;
         internal int id = ++lastId;
         internal static int NewId() => ++lastId;
-        public string name;
+        string ownName;
         internal bool destroyed;
+
+        public virtual string name { get => ownName; set => ownName = value; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -120,6 +122,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();

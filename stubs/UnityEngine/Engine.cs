@@ -33,8 +33,7 @@ namespace UnityEngine
         /// <summary>Clears every object, the clock and the input, as a fresh start of the program.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
-            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear();
+            foreach (GameObject go in objects.ToList()) Remove(go); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear();
             errors.Clear();
             pendingScene = null; quit = false; frame = 0;
             Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0;
@@ -70,18 +69,18 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One frame: physics, Start, Update, coroutines, repeats, then destroys and a scene load.</summary>
+        /// <summary>One frame: Start, physics, Update, coroutines, repeats, then destroys and a scene load.</summary>
         public static void Frame()
         {
             frame++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Physics();
             foreach (MonoBehaviour mb in behaviours.ToList())
             {
                 if (!Live(mb)) continue;
                 if (!mb.started) { mb.started = true; Call(mb, "Start"); }
             }
+            Physics();
             foreach (MonoBehaviour mb in behaviours.ToList())
                 if (Live(mb) && mb.started) Call(mb, "Update");
             foreach (Coroutine c in coroutines.ToList())
