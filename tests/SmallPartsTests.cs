@@ -1,0 +1,46 @@
+using UnityEngine;
+using Xunit;
+
+public class SmallPartsTests : GameTest
+{
+    [Fact]
+    public void AFireworkRisesAndExplodesAfterTwoSecondsAndTheExplosionGoesThreeLater()
+    {
+        StartAtVersus();
+        GameObject ball = Place(Prefabs.firework, 0, 0);
+        Run("wait 2.05");
+        Assert.True(ball == null);
+        GameObject explosion = Named("fireworkExplosion(Clone)");
+        Assert.InRange(explosion.transform.position.y, 7.9f, 12.1f);
+        Run("wait 3");
+        Assert.True(explosion == null);
+    }
+
+    [Fact]
+    public void AFullSelfAttractingParticleSystemBendsItsLastParticleTowardTheFirst()
+    {
+        StartAtVersus();
+        ParticleSystem ps = new GameObject("particles").AddComponent<particleAttractorSelf>().GetComponent<ParticleSystem>();
+        ParticleSystem.MainModule main = ps.main;
+        main.maxParticles = 3;
+        Vector3 first = new Vector3(4, 0, 0), last = new Vector3(0, 4, 0);
+        ps.SetParticles(new[] { new ParticleSystem.Particle { position = first }, new ParticleSystem.Particle { position = new Vector3(0, 0, 4) }, new ParticleSystem.Particle { position = last } }, 3);
+        Run("wait 0.05");
+        ParticleSystem.Particle[] now = new ParticleSystem.Particle[3];
+        Assert.Equal(3, ps.GetParticles(now));
+        Assert.True(Vector3.Distance(now[2].position, first) < Vector3.Distance(last, first));
+    }
+
+    [Fact]
+    public void ACandyFadesAfterSevenSecondsAndIsGoneAfterEight()
+    {
+        StartAtVersus();
+        GameObject go = new GameObject("candy");
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<candy>();
+        Run("wait 7.05");
+        Assert.Contains("fadeOut", go.GetComponent<Animation>().played);
+        Run("wait 1");
+        Assert.True(go == null);
+    }
+}
