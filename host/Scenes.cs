@@ -24,37 +24,17 @@ public static class Scenes
                 mainGameVersus versus = new GameObject("mainGameVersus").AddComponent<mainGameVersus>();
                 versus.player1Pref = Prefabs.player1Vs;
                 versus.player2Pref = Prefabs.player2Vs;
-                versus.brickPref = Prefabs.brick;
-                versus.bluePillPref = Prefabs.bluePill;
-                versus.chiliPref = Prefabs.chili;
-                versus.heartPref = Prefabs.heart;
-                versus.bombPref = Prefabs.bomb;
-                versus.bugGreenPref = Prefabs.bugGreen;
-                versus.bugBluePref = Prefabs.bugBlue;
-                versus.bugRedPref = Prefabs.bugRed;
-                versus.prefFirework = Prefabs.firework;
-                versus.poopBar1 = new GameObject("poopBar1").AddComponent<Image>();
-                versus.poopBar2 = new GameObject("poopBar2").AddComponent<Image>();
+                Board(versus);
                 (versus.spriteNotMusic, versus.spriteMusicP, versus.spriteMusicU) = MusicSprites();
                 break;
             case "solo":
                 Common();
                 mainGameSolo solo = new GameObject("mainGameSolo").AddComponent<mainGameSolo>();
                 solo.player1Pref = Prefabs.playerSolo;
-                solo.brickPref = Prefabs.brick;
-                solo.bluePillPref = Prefabs.bluePill;
-                solo.chiliPref = Prefabs.chili;
-                solo.heartPref = Prefabs.heart;
-                solo.bombPref = Prefabs.bomb;
-                solo.bugGreenPref = Prefabs.bugGreen;
-                solo.bugBluePref = Prefabs.bugBlue;
-                solo.bugRedPref = Prefabs.bugRed;
                 solo.forkPref = Prefabs.fork;
                 solo.giftBoxPref = Prefabs.gift;
                 solo.prefPuff = Prefabs.puff;
-                solo.prefFirework = Prefabs.firework;
-                solo.poopBar1 = new GameObject("poopBar1").AddComponent<Image>();
-                solo.poopBar2 = new GameObject("poopBar2").AddComponent<Image>();
+                Board(solo);
                 foreach (string side in new[] { "Left", "Right", "Top", "Bottom" })
                     new GameObject("forkWarning" + side).AddComponent<forkWarning>();
                 for (int i = 1; i <= 5; i++)
@@ -68,17 +48,7 @@ public static class Scenes
                 Common();
                 mainGameLevel level = new GameObject("mainGameLevel").AddComponent<mainGameLevel>();
                 level.player1Pref = Prefabs.playerLevel;
-                level.brickPref = Prefabs.brick;
-                level.bluePillPref = Prefabs.bluePill;
-                level.chiliPref = Prefabs.chili;
-                level.heartPref = Prefabs.heart;
-                level.bombPref = Prefabs.bomb;
-                level.bugGreenPref = Prefabs.bugGreen;
-                level.bugBluePref = Prefabs.bugBlue;
-                level.bugRedPref = Prefabs.bugRed;
-                level.prefFirework = Prefabs.firework;
-                level.poopBar1 = new GameObject("poopBar1").AddComponent<Image>();
-                level.poopBar2 = new GameObject("poopBar2").AddComponent<Image>();
+                Board(level);
                 new GameObject("body").transform.parent = new GameObject("queen").transform;
                 new GameObject("bodyCompleted").transform.parent = new GameObject("completed-label").transform;
                 break;
@@ -91,6 +61,22 @@ public static class Scenes
                 new GameObject("myLevel").AddComponent<myLevel>();
                 break;
         }
+    }
+
+    /// <summary>The board's prefabs and the poop bars, which the three games name alike.</summary>
+    static void Board(dynamic game)
+    {
+        game.brickPref = Prefabs.brick;
+        game.bluePillPref = Prefabs.bluePill;
+        game.chiliPref = Prefabs.chili;
+        game.heartPref = Prefabs.heart;
+        game.bombPref = Prefabs.bomb;
+        game.bugGreenPref = Prefabs.bugGreen;
+        game.bugBluePref = Prefabs.bugBlue;
+        game.bugRedPref = Prefabs.bugRed;
+        game.prefFirework = Prefabs.firework;
+        game.poopBar1 = new GameObject("poopBar1").AddComponent<Image>();
+        game.poopBar2 = new GameObject("poopBar2").AddComponent<Image>();
     }
 
     static (Sprite, Sprite, Sprite) MusicSprites() =>

@@ -172,7 +172,7 @@ namespace UnityEngine
         /// <summary>Copies a prefab or scene object into the scene; references inside the copy point at the copy.</summary>
         internal static GameObject Clone(GameObject src)
         {
-            var map = new Dictionary<Object, Object>();
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CloneTree(src, null, map);
             foreach (Object made in map.Values)
             {

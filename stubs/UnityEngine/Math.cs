@@ -135,7 +135,8 @@ namespace UnityEngine
         /// <summary>Excludes max; an empty range gives min.</summary>
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
         /// <summary>Includes max.</summary>
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-        public static float value => (float)rng.NextDouble();
+        public static float Range(float min, float max) => min + value * (max - min);
+        /// <summary>From 0 to 1, both included.</summary>
+        public static float value => rng.Next(0, (1 << 24) + 1) / (float)(1 << 24);
     }
 }
