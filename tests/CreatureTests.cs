@@ -85,4 +85,15 @@ public class CreatureTests : GameTest
         Assert.True(bug == null);
         Assert.Equal("1", TextOf("score"));
     }
+
+    [Fact]
+    public void AForkCrossesTheBoardKillingTheCreatureInItsRowAndGoes()
+    {
+        GameObject creature = StartSoloOnEmptyBoard();
+        GameObject fork = UnityEngine.Object.Instantiate(Prefabs.fork, new Vector3(-8, 3, 1), Quaternion.Euler(0, 0, -90));
+        Run("wait 1");
+        Assert.True(creature == null);
+        Run("wait 2.5");
+        Assert.True(fork == null);
+    }
 }

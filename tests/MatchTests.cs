@@ -25,6 +25,11 @@ public class MatchTests : GameTest
         foreach (GameObject go in Engine.Objects.Where(g => "BHPOC".Contains(Host.Letter(g))))
             Assert.Contains(Engine.Objects, o => Host.Letter(o) == Host.Letter(go) && o.transform.position == new Vector3(10, 6, 0) - go.transform.position);
 
+        // A swipe on the right half steers player 2 alone.
+        Run("swipe 900 300 800 300");
+        Assert.Equal(new Vector3(9, 3, 0), Creatures("mainPlayerVs2(Clone)").Single().transform.position);
+        Assert.Equal(new Vector3(0, 3, 0), Creatures("mainPlayerVs1(Clone)").Single().transform.position);
+
         Creatures("mainPlayerVs2(Clone)").Single().transform.position = new Vector3(1, 3, 0);
         Run("tap 100 300", "wait 4");
         Assert.Empty(Creatures("mainPlayerVs2(Clone)"));
