@@ -28,7 +28,7 @@ public class SmallPartsTests : GameTest
         Run("wait 0.05");
         ParticleSystem.Particle[] now = new ParticleSystem.Particle[3];
         Assert.Equal(3, ps.GetParticles(now));
-        Assert.True(Vector3.Distance(now[2].position, first) < Vector3.Distance(last, first));
+        Assert.True((now[2].position - first).magnitude < (last - first).magnitude);
     }
 
     [Fact]

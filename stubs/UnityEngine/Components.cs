@@ -114,7 +114,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
     }
 
     /// <summary>A box, 1x1 unless sized, axis-aligned at the object's position.</summary>
@@ -127,7 +126,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
         public Collision2D(Collider2D other) { collider = other; }
     }
 }

@@ -193,7 +193,6 @@ namespace UnityEngine
             go.transform.localPosition = src.transform.localPosition;
             go.transform.localRotation = src.transform.localRotation;
             go.transform.localScale = src.transform.localScale;
-            if (go.transform is RectTransform rt && src.transform is RectTransform srt) { rt.offsetMin = srt.offsetMin; rt.offsetMax = srt.offsetMax; }
             foreach (Component c in src.components.Skip(1).Where(c => !c.destroyed))
             {
                 Component n = c.Copy();
@@ -289,7 +288,7 @@ namespace UnityEngine
 
         static bool Overlap(BoxCollider2D a, BoxCollider2D b)
         {
-            Vector3 pa = a.transform.position + (Vector3)a.offset, pb = b.transform.position + (Vector3)b.offset;
+            Vector3 pa = a.transform.position, pb = b.transform.position;
             return Math.Abs(pa.x - pb.x) < (a.size.x + b.size.x) / 2 - 1e-3f
                 && Math.Abs(pa.y - pb.y) < (a.size.y + b.size.y) / 2 - 1e-3f;
         }

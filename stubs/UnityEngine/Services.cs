@@ -36,7 +36,7 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 1280, height = 720;
+        public static int width = 1280;
     }
 
     public static class Application
@@ -114,7 +114,6 @@ namespace UnityEngine
     {
         public string text = "";
         public string error;
-        public bool isDone = true;
 
         public WWW(string url)
         {
