@@ -43,4 +43,43 @@ public class SmallPartsTests : GameTest
         Run("wait 1");
         Assert.True(go == null);
     }
+
+    [Fact]
+    public void ALinearAttractorPullsItsParticleToTheTargetAndEndsItsParentAfterTwoSeconds()
+    {
+        StartAtVersus();
+        GameObject parent = new GameObject("effect");
+        GameObject child = new GameObject("particles");
+        child.transform.parent = parent.transform;
+        particleAttractorLinear attractor = child.AddComponent<particleAttractorLinear>();
+        attractor.target = new GameObject("target").transform;
+        attractor.target.position = new Vector3(10, 0, 0);
+        Run("wait 0.5");
+        ParticleSystem.Particle[] now = new ParticleSystem.Particle[1];
+        Assert.Equal(1, child.GetComponent<ParticleSystem>().GetParticles(now));
+        Assert.InRange(now[0].position.x, 5f, 10f);
+        Run("wait 1.6");
+        Assert.True(parent == null);
+    }
+
+    [Fact]
+    public void ARotationTurnsEveryTickUntilSwitchedOffAndTheMiniMapFollowsItsTarget()
+    {
+        StartAtVersus();
+        GameObject spinner = new GameObject("spinner");
+        spinner.AddComponent<rotation>().zRotation = 1;
+        Run("wait 1");
+        Assert.InRange(spinner.transform.localEulerAngles.z, 55f, 65f);
+        spinner.GetComponent<rotation>().clickOff();
+        float stopped = spinner.transform.localEulerAngles.z;
+        Run("wait 0.5");
+        Assert.Equal(stopped, spinner.transform.localEulerAngles.z, 3);
+
+        cameraMiniMap miniMap = new GameObject("miniMap").AddComponent<cameraMiniMap>();
+        Run("wait 0.1");
+        miniMap.AttachCameraToPlayer(spinner.transform);
+        spinner.transform.position = new Vector3(3, 4, 0);
+        Run("wait 0.05");
+        Assert.Equal(new Vector3(3, 4, -10), miniMap.transform.position);
+    }
 }
