@@ -153,8 +153,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        internal override void Fresh() { children = new List<Transform>(); parentTransform = null; }
-
         /// <summary>Keeps the world position and rotation, as Unity's setter does.</summary>
         public Transform parent
         {

@@ -33,8 +33,8 @@ namespace UnityEngine
         /// <summary>Clears every object, the clock and the input, as a fresh start of the program.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToList()) Remove(go); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear();
-            errors.Clear();
+            foreach (GameObject go in objects.ToList()) Remove(go);
+            behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear(); errors.Clear();
             pendingScene = null; quit = false; frame = 0;
             Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0;
             Input.Feed();
