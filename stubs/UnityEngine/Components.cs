@@ -128,10 +128,7 @@ namespace UnityEngine
         public GameObject gameObject => collider.gameObject;
         public Collision2D(Collider2D other) { collider = other; }
     }
-}
 
-namespace UnityEngine
-{
     /// <summary>Built-in components are there on first GetComponent, so the attribute only marks the need.</summary>
     [System.AttributeUsage(System.AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : System.Attribute

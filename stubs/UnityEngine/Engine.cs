@@ -249,13 +249,14 @@ namespace UnityEngine
             }
             var boxes = objects.Where(g => g.activeInHierarchy && !g.destroyed)
                 .SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(b => b.enabled && !b.destroyed).ToList();
+            bool[] moving = boxes.Select(b => Body(b.gameObject) != null).ToArray();
             var now = new HashSet<(Collider2D, Collider2D)>();
             var enter = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
                     BoxCollider2D a = boxes[i], b = boxes[j];
-                    if (Body(a.gameObject) == null && Body(b.gameObject) == null || !Overlap(a, b)) continue;
+                    if (!moving[i] && !moving[j] || !Overlap(a, b)) continue;
                     now.Add((a, b));
                     if (!touching.Contains((a, b))) enter.Add((a, b));
                 }
