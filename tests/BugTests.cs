@@ -5,20 +5,24 @@ using Xunit;
 public class BugTests : GameTest
 {
     [Fact]
-    public void ABugWandersAndTurnsAtTheWallsStayingOnTheBoard()
+    public void BugsPennedByBricksAndWallsWanderAndTurnAtThemStayingInside()
     {
         StartSoloOnEmptyBoard();
-        GameObject bug = Place(Prefabs.bugGreen, 10, 3);
+        foreach (var (x, y) in new[] { (7, 0), (7, 1), (7, 2), (8, 2), (9, 2), (10, 2) })
+            Place(Prefabs.brick, x, y);
+        GameObject[] bugs = { Place(Prefabs.bugGreen, 8, 0), Place(Prefabs.bugGreen, 10, 1) };
         Run("wait 5.1");
-        Vector3 start = bug.transform.position;
-        for (int i = 0; i < 8; i++)
+        Vector3 start = bugs[0].transform.position;
+        for (int i = 0; i < 120; i++)
         {
-            Run("wait 1");
-            Vector3 p = bug.transform.position;
-            Assert.InRange(p.x, -0.5f, 10.5f);
-            Assert.InRange(p.y, -0.5f, 6.5f);
+            Run("wait 0.5");
+            foreach (GameObject bug in bugs)
+            {
+                Assert.InRange(bug.transform.position.x, 7.5f, 10.5f);
+                Assert.InRange(bug.transform.position.y, -0.5f, 1.5f);
+            }
         }
-        Assert.NotEqual(start, bug.transform.position);
+        Assert.NotEqual(start, bugs[0].transform.position);
     }
 
     [Fact]

@@ -267,6 +267,8 @@ namespace UnityEngine
                 Send(a, b, trigger);
                 Send(b, a, trigger);
             }
+            // A contact that the handlers ended (one moved the other out) is met anew next time.
+            touching.RemoveWhere(p => p.Item1.destroyed || p.Item2.destroyed || !Overlap((BoxCollider2D)p.Item1, (BoxCollider2D)p.Item2));
         }
 
         static void Send(Collider2D self, Collider2D other, bool trigger)
