@@ -965,9 +965,12 @@ public class mainGameSolo : MonoBehaviour
 		}
 		if (pLength <= 0) {
 			playerIsDeath = true;
-			// This assumes a board build has already started. If coroutineCreateBoard is still
-			// null, StopCoroutine throws.
+			// Neither the board build nor a level completion (the fork wave) may go on to build
+			// the next board over the lost screen.
 			StopCoroutine (coroutineCreateBoard);
+			if (coroutineDoLevelCompleted != null){
+				StopCoroutine (coroutineDoLevelCompleted);
+			}
 			if(fPartidaActiva || playerIsDeath){
 				// game lost
 				if (coroutineLevelLost != null){

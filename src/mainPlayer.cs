@@ -32,11 +32,12 @@ public class mainPlayer : MonoBehaviour
 
     /// <summary>
     /// Versus players wear what each chose in the versus menu; solo and story creatures wear the
-    /// solo menu's choice. The accessory shows only while it is unlocked and not -1.
+    /// solo menu's choice while it is unlocked, else skin 0. The accessory shows only while it is
+    /// unlocked and not -1.
     /// </summary>
     void WearSkin()
     {
-        int skin = sharedGameData.iS;
+        int skin = sharedGameData.fSkinAvailable ? sharedGameData.iS : 0;
         int acce = sharedGameData.iA;
         bool acceAvailable = sharedGameData.fAcceAvailable;
         if (!isPlayerLevel && !isPlayerSolo)

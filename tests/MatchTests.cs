@@ -45,7 +45,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void SoloLevelOneWonScoresWithComboThenTheLastHeartLostEndsAtTheSoloMenu()
+    public void SoloLevelOneWonScoresWithComboThenTheLastHeartLostToAForkOfTheWaveEndsAtTheSoloMenu()
     {
         StartAtVersus();
         Run("click GoToSolo");
@@ -59,10 +59,14 @@ public class MatchTests : GameTest
         Assert.Equal("+2", TextOf("multiplicatorText1"));
         Assert.Equal("Lv : 2", TextOf("level"));
 
-        Place(Prefabs.flame, creature.transform.position.x, creature.transform.position.y).GetComponent<flame>().isBug = true;
-        Run("wait 0.1");
+        WaitFor(() => Named("fork(Clone)") != null, 8);
+        Transform fork = Named("fork(Clone)").transform;
+        creature.transform.position = System.Math.Abs(fork.up.x) > 0.5f ? new Vector3(5, fork.position.y, 0) : new Vector3(fork.position.x, 3, 0);
+        Run("wait 1");
         Assert.Empty(Creatures("mainPlayerSolo(Clone)"));
-        WaitFor(() => Host.scene == "soloMenu", 10);
+        // The lost game stops the wave: no next board is built over the lost screen.
+        WaitFor(() => Host.scene == "soloMenu" || TextOf("infoCaptionText") == "Eat the bugs!!!", 10);
+        Assert.Equal("soloMenu", Host.scene);
         Run("wait 0.1");
         Assert.Equal("1", TextOf("currentScoreText"));
         Assert.Equal(1, PlayerPrefs.GetInt("hScore"));

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -55,5 +56,17 @@ public class MenuTests : GameTest
 
         StartAtVersus();
         Assert.Equal(id, TextOf("IDText"));
+    }
+
+    [Fact]
+    public void ALockedSkinChosenInTheSoloMenuIsNotWornInTheSoloGame()
+    {
+        StartAtVersus();
+        Run("click GoToSoloMenu", "wait 2.2", "click RightArrowSkin", "click GoToSolo", "wait 2.1");
+        Assert.Equal("soloMenu", Host.scene);
+
+        Run("click GoToMenu", "wait 2.2", "click GoToSolo");
+        WaitFor(() => mainGameSolo.Get() != null && mainGameSolo.Get().fPartidaActiva);
+        Assert.Equal("comida_0", Creatures("mainPlayerSolo(Clone)").Single().GetComponent<SpriteRenderer>().sprite.name);
     }
 }
