@@ -1,7 +1,8 @@
 // The program's start. It does Unity's part: loads the scenes from the splash on, runs frames of
 // 1/60 s and passes typed input on as taps, swipes and button clicks, one command a line:
-//   wait S | tap X Y | swipe X1 Y1 X2 Y2 | click METHOD [OBJECT] | type TEXT | level N | show | quit
+//   wait S | tap X Y [X Y ...] | swipe X1 Y1 X2 Y2 | click METHOD [OBJECT] | type TEXT | level N | show | quit
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,8 @@ public static class Host
 {
     public static string scene;
     static string caption = "";
+    /// <summary>How often each fork warning has played, to print each new start.</summary>
+    static readonly Dictionary<GameObject, int> warned = new Dictionary<GameObject, int>();
 
     public static void Main()
     {
@@ -39,15 +42,19 @@ public static class Host
         switch (w[0])
         {
             case "wait": Wait(num(1)); break;
-            case "tap": Touch(new Vector2(num(1), num(2)), new Vector2(num(1), num(2))); break;
-            case "swipe": Touch(new Vector2(num(1), num(2)), new Vector2(num(3), num(4))); break;
+            case "tap":
+                Vector2[] fingers = Enumerable.Range(0, (w.Length - 1) / 2).Select(i => new Vector2(num(1 + 2 * i), num(2 + 2 * i))).ToArray();
+                Touch(fingers, fingers);
+                break;
+            case "swipe": Touch(new[] { new Vector2(num(1), num(2)) }, new[] { new Vector2(num(3), num(4)) }); break;
             case "click": Click(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null); break;
             case "type": GameObject.Find("inputText").GetComponent<Text>().text = line.Trim().Substring(4).Trim(); break;
             case "level":
-                if (myLevel.Get() == null) { Console.WriteLine("no map to choose a level on"); break; }
-                myLevel.Get().currentLevel = (int)num(1);
-                SceneManager.LoadScene("level");
+                if (scene != "map1") { Console.WriteLine("no map to choose a level on"); break; }
+                if (num(1) < 1 || num(1) > 10) { Console.WriteLine("no button for level " + w[1]); break; }
+                myLevel.Get().GoToLevel((int)num(1));
                 Frame();
+                if (scene != "level") Console.WriteLine("level " + w[1] + " is locked");
                 break;
             case "show": Show(); break;
             case "quit": Engine.quit = true; break;
@@ -67,20 +74,30 @@ public static class Host
         string now = text == null ? "" : text.GetComponent<Text>().text;
         if (now != caption && now != "") Console.WriteLine("caption: " + now);
         caption = now;
+        foreach (GameObject go in Engine.Objects.Where(g => g.GetComponent<forkWarning>() != null))
+        {
+            int played = go.GetComponent<Animation>().played.Count;
+            if (played > warned.GetValueOrDefault(go)) Console.WriteLine("warning: " + go.name);
+            warned[go] = played;
+        }
     }
 
-    /// <summary>A touch that begins in one frame and ends in the next.</summary>
-    static void Touch(Vector2 from, Vector2 to)
+    /// <summary>Touches, a finger each, that all begin in one frame and end in the next.</summary>
+    static void Touch(Vector2[] from, Vector2[] to)
     {
-        Input.Feed(new Touch { position = from, phase = TouchPhase.Began });
+        Input.Feed(from.Select(p => new Touch { position = p, phase = TouchPhase.Began }).ToArray());
         Frame();
-        Input.Feed(new Touch { position = to, phase = TouchPhase.Ended });
+        Input.Feed(to.Select(p => new Touch { position = p, phase = TouchPhase.Ended }).ToArray());
         Frame();
     }
 
-    /// <summary>A UI button: the public method on the named object's script, or on the first script that has it.</summary>
+    /// <summary>
+    /// A UI button: the public method on the named object's script, or on the first script that has
+    /// it. As in Unity, the Start of new objects runs before the press reaches them.
+    /// </summary>
     static void Click(string method, string objectName)
     {
+        Engine.StartDue();
         foreach (GameObject go in Engine.Objects.Where(g => objectName == null || g.name == objectName))
             foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
             {
@@ -123,9 +140,10 @@ public static class Host
         return Enumerable.Range(0, 7).Select(r => string.Concat(Enumerable.Range(0, 11).Select(x => board[x, 6 - r] == '\0' ? '.' : board[x, 6 - r]))).ToArray();
     }
 
-    /// <summary>B brick, H heart, P pill, O bomb, C chili, G gift, p poop, g/b/r bugs, 1/2 the players' creatures.</summary>
+    /// <summary>B brick, H heart, P pill, O bomb, C chili, G gift, p poop, F fork, g/b/r bugs, 1/2 the players' creatures.</summary>
     public static char Letter(GameObject go)
     {
+        if (go.GetComponent<fork>() != null) return 'F';
         switch (go.tag)
         {
             case "brick": return 'B';

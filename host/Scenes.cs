@@ -26,6 +26,8 @@ public static class Scenes
                 versus.player2Pref = Prefabs.player2Vs;
                 Board(versus);
                 (versus.spriteNotMusic, versus.spriteMusicP, versus.spriteMusicU) = MusicSprites();
+                foreach (string label in new[] { "winnerCaption", "p1wins-label", "p2wins-label", "draw-label" })
+                    new GameObject(label).AddComponent<CanvasGroup>().alpha = 0;
                 break;
             case "solo":
                 Common();

@@ -31,9 +31,12 @@ public class MatchTests : GameTest
         Assert.Equal(new Vector3(0, 3, 0), Creatures("mainPlayerVs1(Clone)").Single().transform.position);
 
         Creatures("mainPlayerVs2(Clone)").Single().transform.position = new Vector3(1, 3, 0);
+        Assert.Equal(0f, Named("p1wins-label").GetComponent<CanvasGroup>().alpha);
         Run("tap 100 300", "wait 4");
         Assert.Empty(Creatures("mainPlayerVs2(Clone)"));
         Assert.Equal(1f, Named("p1wins-label").GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(0f, Named("p2wins-label").GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(0f, Named("draw-label").GetComponent<CanvasGroup>().alpha);
         Assert.Contains(Engine.Objects, g => g.name == "firework(Clone)");
 
         Run("wait 9");
@@ -42,6 +45,22 @@ public class MatchTests : GameTest
         Assert.Empty(GameObject.FindGameObjectsWithTag("mainPlayer"));
         Assert.Equal(1f, Named("menuMobile").GetComponent<CanvasGroup>().alpha);
         Assert.Equal(ads + 1, Advertisement.shown);
+    }
+
+    [Fact]
+    public void TwoCreaturesBitingEachOtherAtOnceDrawAndBothScore()
+    {
+        StartVersusMatch();
+        Run("swipe 900 300 800 300");
+        Creatures("mainPlayerVs2(Clone)").Single().transform.position = new Vector3(1, 3, 0);
+        Run("tap 100 300 900 300", "wait 4");
+        Assert.Empty(GameObject.FindGameObjectsWithTag("mainPlayer"));
+        Assert.Equal(1f, Named("draw-label").GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(0f, Named("p1wins-label").GetComponent<CanvasGroup>().alpha);
+
+        Run("wait 5");
+        Assert.Equal("1", TextOf("p1ScoreText"));
+        Assert.Equal("1", TextOf("p2ScoreText"));
     }
 
     [Fact]
@@ -62,7 +81,7 @@ public class MatchTests : GameTest
         WaitFor(() => Named("fork(Clone)") != null, 8);
         Transform fork = Named("fork(Clone)").transform;
         creature.transform.position = System.Math.Abs(fork.up.x) > 0.5f ? new Vector3(5, fork.position.y, 0) : new Vector3(fork.position.x, 3, 0);
-        Run("wait 1");
+        Run("wait 1.5");
         Assert.Empty(Creatures("mainPlayerSolo(Clone)"));
         // The lost game stops the wave: no next board is built over the lost screen.
         WaitFor(() => Host.scene == "soloMenu" || TextOf("infoCaptionText") == "Eat the bugs!!!", 10);
@@ -76,7 +95,9 @@ public class MatchTests : GameTest
     public void StoryLevelOneBuildsItsBoardAndAWinUnlocksTheBlanketAndLevelTwo()
     {
         StartAtVersus();
-        Run("click GoToMap", "wait 2.1", "level 1", "wait 0.1");
+        Run("click GoToMap", "wait 2.1", "level 2");
+        Assert.Equal("map1", Host.scene);
+        Run("level 1", "wait 0.1");
         Assert.Equal("level", Host.scene);
         Assert.Contains("fadeInPlayersUI", Named("cutScene-label").GetComponent<Animation>().played);
         WaitFor(() => mainGameLevel.Get().fPartidaActiva);
@@ -89,8 +110,9 @@ public class MatchTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("blanket1"));
         Assert.Equal(1, PlayerPrefs.GetInt("blanketCount"));
         Assert.Equal(1, PlayerPrefs.GetInt("Lv2unlocked"));
-        Run("wait 12");
-        Assert.Equal("map1", Host.scene);
+        Run("wait 12", "level 2");
+        Assert.Equal("level", Host.scene);
+        Assert.Equal(2, mainGameLevel.Get().currentLevel);
     }
 
     [Fact]

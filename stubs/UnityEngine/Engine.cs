@@ -75,11 +75,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour mb in behaviours.ToList())
-            {
-                if (!Live(mb)) continue;
-                if (!mb.started) { mb.started = true; Call(mb, "Start"); }
-            }
+            StartDue();
             Physics();
             foreach (MonoBehaviour mb in behaviours.ToList())
                 if (Live(mb) && mb.started) Call(mb, "Update");
@@ -106,6 +102,13 @@ namespace UnityEngine
             }
             Input.Feed();
             if (pendingScene != null) Load(pendingScene);
+        }
+
+        /// <summary>Runs the Start of every live script that has not started yet.</summary>
+        public static void StartDue()
+        {
+            foreach (MonoBehaviour mb in behaviours.ToList())
+                if (Live(mb) && !mb.started) { mb.started = true; Call(mb, "Start"); }
         }
 
         static bool Live(MonoBehaviour mb) => !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy && !mb.gameObject.prefab;
