@@ -11,7 +11,7 @@ public class TimeManager : MonoBehaviour
 
 	IEnumerator CoDoSlowMotion(float howManyTime)
 	{
-		yield return new WaitForSeconds(howManyTime);
+		yield return new WaitForSecondsRealtime(howManyTime);
 		Time.timeScale = 1f;
 	}
 }

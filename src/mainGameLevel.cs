@@ -1636,8 +1636,9 @@ public class mainGameLevel : MonoBehaviour
 
 		bugsArray = GameObject.FindGameObjectsWithTag("bug");
 
-		// The completed screen starts when no object tagged bug is left.
-		if (bugsArray.Length <= 0 && !fLevelCompleted)
+		// The completed screen starts when no object tagged bug is left, unless the lost screen
+		// has already ended the match.
+		if (bugsArray.Length <= 0 && !fLevelCompleted && fPartidaActiva)
 		{
 			coroutineDoLevelCompleted = StartCoroutine(DoLevelCompletedScreen());
 

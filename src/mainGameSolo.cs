@@ -989,7 +989,7 @@ public class mainGameSolo : MonoBehaviour
 	/// <summary>
 	/// This runs on each bug kill. The level-complete check waits 1 s, so destroyed bugs are gone
 	/// from the tag search. fLevelCompleted stops a second completion when kills come close
-	/// together.
+	/// together, and none starts once the lost screen has ended the match.
 	/// </summary>
 	public void CheckLevelWon(){
 		DoBugSound ();
@@ -1001,7 +1001,7 @@ public class mainGameSolo : MonoBehaviour
 	IEnumerator CoCheclLevelWon(){
 		yield return new WaitForSeconds (1.0f);
 		bugsArray = GameObject.FindGameObjectsWithTag("bug");
-		if (bugsArray.Length <= 0 && !fLevelCompleted) {
+		if (bugsArray.Length <= 0 && !fLevelCompleted && fPartidaActiva) {
 			coroutineDoLevelCompleted = StartCoroutine (DoLevelCompletedScreen ());
 		}
 	}

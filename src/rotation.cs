@@ -21,7 +21,8 @@ public class rotation : MonoBehaviour {
      
      public void clickOn()
      {
-         // Calling this while already spinning adds a second repeat and doubles the speed.
+         // A running repeat is cancelled first, so calling this while spinning keeps one repeat.
+         CancelInvoke();
          InvokeRepeating("rotate", 0f, 0.0167f);
      }
      public void clickOff()

@@ -92,6 +92,23 @@ public class MatchTests : GameTest
     }
 
     [Fact]
+    public void SoloCreatureBurnedAndTheLastBugBurnedJustAfterEndAtTheSoloMenuWithNoWave()
+    {
+        StartAtVersus();
+        Run("click GoToSolo");
+        WaitFor(() => mainGameSolo.Get() != null && mainGameSolo.Get().fPartidaActiva);
+        Vector3 at = Creatures("mainPlayerSolo(Clone)").Single().transform.position;
+        Place(Prefabs.flame, at.x, at.y).GetComponent<flame>().isBug = true;
+        Run("wait 0.1");
+        Vector3 bug = GameObject.FindGameObjectsWithTag("bug").Single().transform.position;
+        Place(Prefabs.flame, bug.x, bug.y);
+        Run("wait 3");
+        Assert.NotEqual("Lv : 2", TextOf("level"));
+        Assert.NotEqual("Look for refuge!!!", TextOf("infoCaptionText"));
+        WaitFor(() => Host.scene == "soloMenu", 8);
+    }
+
+    [Fact]
     public void StoryLevelOneBuildsItsBoardAndAWinUnlocksTheBlanketAndLevelTwo()
     {
         StartAtVersus();
@@ -113,6 +130,28 @@ public class MatchTests : GameTest
         Run("wait 12", "level 2");
         Assert.Equal("level", Host.scene);
         Assert.Equal(2, mainGameLevel.Get().currentLevel);
+    }
+
+    [Fact]
+    public void StoryCreatureBurnedRestoresFullSpeedInHalfASecondAndBugsBurnedJustAfterDoNotWinTheLevel()
+    {
+        StartAtVersus();
+        Run("click GoToMap", "wait 2.1", "level 1");
+        WaitFor(() => mainGameLevel.Get().fPartidaActiva);
+        Vector3 at = Creatures("mainPlayerLevel(Clone)").Single().transform.position;
+        Place(Prefabs.flame, at.x, at.y).GetComponent<flame>().isBug = true;
+        Run("wait 0.1");
+        Assert.Equal(0.5f, Time.timeScale);
+        foreach (GameObject bug in GameObject.FindGameObjectsWithTag("bug"))
+            Place(Prefabs.flame, bug.transform.position.x, bug.transform.position.y);
+        Run("wait 0.5");
+        Assert.Equal(1f, Time.timeScale);
+
+        Run("wait 8");
+        Assert.Empty(GameObject.FindGameObjectsWithTag("bug"));
+        Assert.Equal("map1", Host.scene);
+        Assert.Equal(0, PlayerPrefs.GetInt("Lv2unlocked"));
+        Assert.Equal(0, PlayerPrefs.GetInt("blanket1"));
     }
 
     [Fact]

@@ -221,13 +221,20 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal float resumeAt;
         internal int steppedFrame;
-        internal bool done;
+        internal bool done, realtime;
     }
 
     public class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    /// <summary>A wait in unscaled time, which Time.timeScale does not stretch.</summary>
+    public class WaitForSecondsRealtime
+    {
+        public float waitTime { get; set; }
+        public WaitForSecondsRealtime(float time) { waitTime = time; }
     }
 
     public class MonoBehaviour : Behaviour

@@ -36,7 +36,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToList()) Remove(go);
             behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear(); errors.Clear();
             pendingScene = null; quit = false; frame = 0;
-            Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0;
+            Time.time = Time.unscaledTime = 0; Time.timeScale = 1; Time.deltaTime = 0;
             Input.Feed();
         }
 
@@ -75,6 +75,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
+            Time.unscaledTime += FrameTime;
             StartDue();
             Physics();
             foreach (MonoBehaviour mb in behaviours.ToList())
@@ -83,7 +84,7 @@ namespace UnityEngine
             {
                 if (c.done) continue;
                 if (!Live(c.owner)) { c.done = true; continue; }
-                if (c.steppedFrame < frame && Time.time >= c.resumeAt) Step(c);
+                if (c.steppedFrame < frame && (c.realtime ? Time.unscaledTime : Time.time) >= c.resumeAt) Step(c);
             }
             coroutines.RemoveAll(c => c.done);
             foreach (Repeat r in invokes.ToList())
@@ -143,7 +144,9 @@ namespace UnityEngine
                 if (!c.routine.MoveNext()) { c.done = true; return; }
             }
             catch (Exception e) { c.done = true; Report(c.owner, e); return; }
-            c.resumeAt = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
+            c.realtime = c.routine.Current is WaitForSecondsRealtime;
+            c.resumeAt = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds
+                : c.routine.Current is WaitForSecondsRealtime r ? Time.unscaledTime + r.waitTime : 0;
         }
 
         internal static void Created(MonoBehaviour mb)
