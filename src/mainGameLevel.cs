@@ -1318,28 +1318,28 @@ public class mainGameLevel : MonoBehaviour
 	public IEnumerator AddChili(float waitTime, int i, int j)
 	{
 		yield return new WaitForSeconds(waitTime);
-		Instantiate(chiliPref, new Vector3((float)i, (float)j, 0), transform.rotation);
+		Instantiate(chiliPref, new Vector3(i, j, 0), transform.rotation);
 		DoSpawnSound();
 	}
 
 	public IEnumerator AddBugGreen(float waitTime, int i, int j)
 	{
 		yield return new WaitForSeconds(waitTime);
-		Instantiate(bugGreenPref, new Vector3((float)i, (float)j, 0), transform.rotation);
+		Instantiate(bugGreenPref, new Vector3(i, j, 0), transform.rotation);
 		DoSpawnSound();
 	}
 
 	public IEnumerator AddBugBlue(float waitTime, int i, int j)
 	{
 		yield return new WaitForSeconds(waitTime);
-		Instantiate(bugBluePref, new Vector3((float)i, (float)j, 0), transform.rotation);
+		Instantiate(bugBluePref, new Vector3(i, j, 0), transform.rotation);
 		DoSpawnSound();
 	}
 
 	public IEnumerator AddBugRed(float waitTime, int i, int j)
 	{
 		yield return new WaitForSeconds(waitTime);
-		Instantiate(bugRedPref, new Vector3((float)i, (float)j, 0), transform.rotation);
+		Instantiate(bugRedPref, new Vector3(i, j, 0), transform.rotation);
 		DoSpawnSound();
 	}
 
@@ -1352,7 +1352,7 @@ public class mainGameLevel : MonoBehaviour
 	public IEnumerator AddBrick(float waitTime, int i, int j, int k)
     {
         yield return new WaitForSeconds(waitTime);
-		gBrickPref = Instantiate(brickPref, new Vector3((float)i, (float)j, 0), transform.rotation);
+		gBrickPref = Instantiate(brickPref, new Vector3(i, j, 0), transform.rotation);
 
 
 		gBrickPref.transform.Find("sprite").GetComponent<SpriteRenderer>().sprite = sharedGameData.dictSpritesBricks["bricks_" + skinBrick.ToString()];
@@ -1367,7 +1367,7 @@ public class mainGameLevel : MonoBehaviour
 	public IEnumerator AddBomb(float waitTime, int i, int j)
 	{
 		yield return new WaitForSeconds(waitTime);
-		Instantiate(bombPref, new Vector3((float)i, (float)j, 0), transform.rotation);
+		Instantiate(bombPref, new Vector3(i, j, 0), transform.rotation);
 		DoSpawnSound();
 
 
@@ -1379,7 +1379,7 @@ public class mainGameLevel : MonoBehaviour
 		yield return new WaitForSeconds(waitTime);
 		// Hearts alone spawn turned -90 degrees on z, and the other pieces use this object's
 		// rotation.
-		Instantiate(heartPref, new Vector3((float)i, (float)j, 0), Quaternion.Euler(0,0,-90));
+		Instantiate(heartPref, new Vector3(i, j, 0), Quaternion.Euler(0,0,-90));
 		DoSpawnSound();
 
 	}
@@ -1387,7 +1387,7 @@ public class mainGameLevel : MonoBehaviour
 	public IEnumerator AddPill(float waitTime, int i, int j)
 	{
 		yield return new WaitForSeconds(waitTime);
-		Instantiate(bluePillPref, new Vector3((float)i, (float)j, 0), transform.rotation);
+		Instantiate(bluePillPref, new Vector3(i, j, 0), transform.rotation);
 		DoSpawnSound();
 	}
 

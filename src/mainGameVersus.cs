@@ -262,7 +262,7 @@ public class mainGameVersus : MonoBehaviour {
 			// seconds (fillAmount 1). The poop button only becomes usable once it is full.
 			currentPoopBarAmount1 += Time.deltaTime * 2;
 			//mapea el currentPoop bar amount de 0-10 a 0-1
-			poopBar1.fillAmount = (float) Map( currentPoopBarAmount1, 0.0f, 10.0f, 0.0f, 1.0f);
+			poopBar1.fillAmount = Map( currentPoopBarAmount1, 0.0f, 10.0f, 0.0f, 1.0f);
 
 			// Once full, filling stops and the button is made visible and clickable. It ignores
 			// its parent group so that it still works while playersUI is faded.
@@ -282,7 +282,7 @@ public class mainGameVersus : MonoBehaviour {
 		if ( fPoopBarDoFill2 ){
 			currentPoopBarAmount2 += Time.deltaTime * 2;
 			//mapea el currentPoop bar amount de 0-10 a 0-1
-			poopBar2.fillAmount = (float) Map( currentPoopBarAmount2, 0.0f, 10.0f, 0.0f, 1.0f);
+			poopBar2.fillAmount = Map( currentPoopBarAmount2, 0.0f, 10.0f, 0.0f, 1.0f);
 			if ( poopBar2.fillAmount >= 1 ){ 
 				fPoopBarDoFill2 = false;
 				fPoopBarFull2 = true;
@@ -704,9 +704,9 @@ public class mainGameVersus : MonoBehaviour {
 		// side: x -2 for player 1 and x 12 for player 2, rotated to face inward.
 		float posY = Random.Range( 1, 10 );
 		if ( whoWon == 1 ){
-			GameObject prefGame = (GameObject)Instantiate( prefFirework, new Vector3( -2, posY, 0 ), Quaternion.Euler( new Vector3( 0,0,-90 ) ) );
+			Instantiate( prefFirework, new Vector3( -2, posY, 0 ), Quaternion.Euler( new Vector3( 0,0,-90 ) ) );
 		}else if ( whoWon == 2 ){
-			GameObject prefGame = (GameObject)Instantiate( prefFirework, new Vector3( 12, posY, 0 ), Quaternion.Euler( new Vector3( 0,0,90 ) ) );
+			Instantiate( prefFirework, new Vector3( 12, posY, 0 ), Quaternion.Euler( new Vector3( 0,0,90 ) ) );
 		}
 	}
 
@@ -1039,7 +1039,7 @@ public class mainGameVersus : MonoBehaviour {
 		yield return new WaitForSeconds( waitTime );
 		
 		// The board's (i, j) index becomes the world position, so one grid cell is one world unit.
-		gBrickPref = (GameObject)Instantiate( brickPref, new Vector3( i, j, 0 ), transform.rotation );
+		gBrickPref = Instantiate( brickPref, new Vector3( i, j, 0 ), transform.rotation );
 		gBrickPref.transform.Find( "sprite" ).GetComponent<SpriteRenderer>().sprite = sharedGameData.dictSpritesBricks[ "bricks_" + k.ToString() ];
 		// skinID uses the same "s" + index form as the skin unlock keys.
 		gBrickPref.GetComponent<brick>().skinID = "s" + k.ToString();
@@ -1049,31 +1049,27 @@ public class mainGameVersus : MonoBehaviour {
 	public IEnumerator AddBomb( float waitTime, int i, int j ) {
 		yield return new WaitForSeconds( waitTime );
 		
-		GameObject	gPref;
-		gPref = (GameObject)Instantiate( bombPref, new Vector3( i, j, 0 ), transform.rotation );
+		Instantiate( bombPref, new Vector3( i, j, 0 ), transform.rotation );
 		DoSpawnSound();
 	}
 	
 	public IEnumerator AddBugGreen( float waitTime, int i, int j ) {
 		yield return new WaitForSeconds( waitTime );
 		
-		GameObject	gPref;
-		gPref = (GameObject)Instantiate( bugGreenPref, new Vector3( i, j, 0 ), transform.rotation );
+		Instantiate( bugGreenPref, new Vector3( i, j, 0 ), transform.rotation );
 		DoSpawnSound();
 	}
 	
 	public IEnumerator AddBugBlue( float waitTime, int i, int j ) {
 		yield return new WaitForSeconds( waitTime );
 		
-		GameObject	gPref;
-		gPref = (GameObject)Instantiate( bugBluePref, new Vector3( i, j, 0 ), transform.rotation );
+		Instantiate( bugBluePref, new Vector3( i, j, 0 ), transform.rotation );
 		DoSpawnSound();
 	}
 	public IEnumerator AddBugRed( float waitTime, int i, int j ) {
 		yield return new WaitForSeconds( waitTime );
 		
-		GameObject	gPref;
-		gPref = (GameObject)Instantiate( bugRedPref, new Vector3( i, j, 0 ), transform.rotation );
+		Instantiate( bugRedPref, new Vector3( i, j, 0 ), transform.rotation );
 		DoSpawnSound();
 	}
 
@@ -1081,8 +1077,7 @@ public class mainGameVersus : MonoBehaviour {
 	public IEnumerator AddHeart( float waitTime, int i, int j ) {
 		yield return new WaitForSeconds( waitTime );
 
-		GameObject	gPref;
-		gPref = (GameObject)Instantiate( heartPref, new Vector3( i, j, 0 ), Quaternion.Euler( new Vector3( 0,0,-90 ) ) );
+		Instantiate( heartPref, new Vector3( i, j, 0 ), Quaternion.Euler( new Vector3( 0,0,-90 ) ) );
 		DoSpawnSound();
 	}
 
@@ -1090,8 +1085,7 @@ public class mainGameVersus : MonoBehaviour {
 	public IEnumerator AddPill( float waitTime, int i, int j ) {
 		yield return new WaitForSeconds( waitTime );
 		
-		GameObject	gPref;
-		gPref = (GameObject)Instantiate( bluePillPref, new Vector3( i, j, 0 ), transform.rotation );
+		Instantiate( bluePillPref, new Vector3( i, j, 0 ), transform.rotation );
 		DoSpawnSound();
 	}
 
@@ -1099,8 +1093,7 @@ public class mainGameVersus : MonoBehaviour {
 	public IEnumerator AddChili( float waitTime, int i, int j ) {
 		yield return new WaitForSeconds( waitTime );
 		
-		GameObject	gPref;
-		gPref = (GameObject)Instantiate( chiliPref, new Vector3( i, j, 0 ), transform.rotation );
+		Instantiate( chiliPref, new Vector3( i, j, 0 ), transform.rotation );
 		DoSpawnSound();
 	}
 
@@ -1126,8 +1119,8 @@ public class mainGameVersus : MonoBehaviour {
 
 		// Player 1 spawns at column 0 and player 2 at column 10, both on the middle row (y 3) of
 		// the 7-row board.
-		GameObject pikGameP1	= (GameObject) Instantiate( player1Pref, new Vector3( 0, 3, 0 ), transform.rotation );
-		GameObject pikGameP2	= (GameObject) Instantiate( player2Pref, new Vector3( 10, 3, 0 ), transform.rotation );
+		Instantiate( player1Pref, new Vector3( 0, 3, 0 ), transform.rotation );
+		Instantiate( player2Pref, new Vector3( 10, 3, 0 ), transform.rotation );
 		DoSpawnSound();
 
 		if ( sharedGameData.fMute == false ) {
