@@ -263,7 +263,7 @@ public class bug : MonoBehaviour
         }
         // Particles are cleared after two seconds even when no flame is spawned because the match
         // is over.
-        StartCoroutine(CoRemoveFirePArticles());
+        StartCoroutine(CoRemoveFireParticles());
     }
 
     public IEnumerator CoDoFlame()
@@ -291,7 +291,7 @@ public class bug : MonoBehaviour
         }
     }
 
-    public IEnumerator CoRemoveFirePArticles()
+    public IEnumerator CoRemoveFireParticles()
     {
         yield return new WaitForSeconds(2);
         fAbleToFire = false;

@@ -10,9 +10,10 @@ public class fireworkBall : MonoBehaviour {
     void Start()
     {
         rb = GetComponent<Rigidbody2D>();
-        // The float Range gives a launch force anywhere from 200 to 300.
-        float tired = Random.Range(200, 300);
-        rb.AddForce(transform.up * tired);
+        // Integer arguments choose the integer Range, so the launch force is a whole number from 200
+        // to 299.
+        float force = Random.Range(200, 300);
+        rb.AddForce(transform.up * force);
         
         switch(Random.Range(0, 3))
         {
@@ -29,8 +30,8 @@ public class fireworkBall : MonoBehaviour {
         
         // Integer arguments choose the integer Range, which excludes 3, so the fuse is always
         // exactly two seconds.
-        float exp = Random.Range(2, 3);
-        StartCoroutine(DoExplosion(exp));
+        float fuseTime = Random.Range(2, 3);
+        StartCoroutine(DoExplosion(fuseTime));
     }
 
     IEnumerator DoExplosion(float waitTime)

@@ -442,13 +442,13 @@ public class mainGameLevel : MonoBehaviour
 
     void DoMouseDown()
     {
-        Vector3 p = Input.mousePosition;
-        p.z = -10;
+        Vector3 mousePos = Input.mousePosition;
+        mousePos.z = -10;
 
 
 
-        posX1 = p.x;
-        posY1 = p.y;
+        posX1 = mousePos.x;
+        posY1 = mousePos.y;
 
     }
 
@@ -456,13 +456,13 @@ public class mainGameLevel : MonoBehaviour
 
     void DoMouseUp()
     {
-        Vector3 p = Input.mousePosition;
-        p.z = -10;
+        Vector3 mousePos = Input.mousePosition;
+        mousePos.z = -10;
 
 
 
-        posX2 = p.x;
-        posY2 = p.y;
+        posX2 = mousePos.x;
+        posY2 = mousePos.y;
 
 
         if (posX2 - posX1 > 20)
@@ -495,9 +495,9 @@ public class mainGameLevel : MonoBehaviour
 
     public void SetNumPlays()
     {
-        int lvl = PlayerPrefs.GetInt("cntPlays");
-        lvl++;
-        PlayerPrefs.SetInt("cntPlays", lvl);
+        int cntPlays = PlayerPrefs.GetInt("cntPlays");
+        cntPlays++;
+        PlayerPrefs.SetInt("cntPlays", cntPlays);
     }
 
     public void InitGame()
@@ -584,9 +584,9 @@ public class mainGameLevel : MonoBehaviour
 		{
 			// The int overload gives whole seconds from 0 to 4. Fireworks therefore launch in up
 			// to five bursts.
-			float ranX = Random.Range(0, 5);
+			float waitTime = Random.Range(0, 5);
 
-			StartCoroutine(FireFireBall(ranX));
+			StartCoroutine(FireFireBall(waitTime));
 		}
 	}
 
@@ -595,9 +595,9 @@ public class mainGameLevel : MonoBehaviour
 		yield return new WaitForSeconds(waitTime);
 		// The x position is a whole number from 1 to 9, since the upper bound of the int overload
 		// is excluded.
-		float p = Random.Range(1, 10);
+		float posX = Random.Range(1, 10);
 
-		Instantiate(prefFirework, new Vector3(p, -2, 0), Quaternion.Euler(0,0,0));
+		Instantiate(prefFirework, new Vector3(posX, -2, 0), Quaternion.Euler(0,0,0));
 
 	}
 
@@ -1622,14 +1622,14 @@ public class mainGameLevel : MonoBehaviour
 
 		// Each bug death starts its own check. The 0.8 s wait comes before counting tagged bugs,
 		// and the fLevelCompleted flag keeps the completed screen from starting twice.
-		coroutineCheckLevelWon = StartCoroutine(CoCheclLevelWon());
+		coroutineCheckLevelWon = StartCoroutine(CoCheckLevelWon());
 
     }
 
 	Coroutine coroutineDoLevelCompleted;
 	Coroutine coroutineCheckLevelWon;
 
-	 private IEnumerator CoCheclLevelWon()
+	 private IEnumerator CoCheckLevelWon()
     {
 
 		yield return new WaitForSeconds(0.8f);
@@ -1818,13 +1818,13 @@ public class mainGameLevel : MonoBehaviour
 		GameObject.Find("completed-label").GetComponent<RectTransform>().localPosition = new Vector3(0,0,0);
 		GameObject.Find("completed-label").GetComponent<RectTransform>().localEulerAngles = new Vector3(0,0,-90);
 
-		GameObject qq = GameObject.Find("completed-label");
-		qq.transform.Find("bodyCompleted").GetComponent<Image>().sprite = sharedGameData.dictSpritesBricks["bricks_" + skinBrick.ToString()];
+		GameObject completedLabel = GameObject.Find("completed-label");
+		completedLabel.transform.Find("bodyCompleted").GetComponent<Image>().sprite = sharedGameData.dictSpritesBricks["bricks_" + skinBrick.ToString()];
 
 
 		//animate UI label
-		qq.GetComponent<CanvasGroup>().alpha = 1;
-		qq.GetComponent<Animation>().Play("fadeInPlayersUI");
+		completedLabel.GetComponent<CanvasGroup>().alpha = 1;
+		completedLabel.GetComponent<Animation>().Play("fadeInPlayersUI");
 
 
 		//fire particles effects

@@ -134,7 +134,7 @@ public class mainGameSolo : MonoBehaviour
 
 	/// <summary>
 	/// Sets the kill target for levels 1 to 10. From level 11 on, bugsToKill keeps the level-10
-	/// value of 28. Level completion in CoCheclLevelWon counts bugs left on the board, not this
+	/// value of 28. Level completion in CoCheckLevelWon counts bugs left on the board, not this
 	/// number.
 	/// </summary>
 	void BugsToKill(){
@@ -314,7 +314,7 @@ public class mainGameSolo : MonoBehaviour
         }
 	}
 
-	void DoAllPikunikusInvinsible(){
+	void DoAllPikunikusInvincible(){
 		GameObject[] Pikunikus1Array = GameObject.FindGameObjectsWithTag("mainPlayer");
 		if (Pikunikus1Array != null)
 		{
@@ -325,7 +325,7 @@ public class mainGameSolo : MonoBehaviour
 		}
 	}
 
-	void DoAllPikunikusVinsible()
+	void DoAllPikunikusVincible()
 	{
 		GameObject[] Pikunikus1Array = GameObject.FindGameObjectsWithTag("mainPlayer");
 		if (Pikunikus1Array != null)
@@ -426,16 +426,16 @@ public class mainGameSolo : MonoBehaviour
     }
 
 	void DoMouseDown(){
-		Vector3 mp = Input.mousePosition;
-		mp.z = -10;
-		posX1 = mp.x;
-		posY1 = mp.y;
+		Vector3 mousePos = Input.mousePosition;
+		mousePos.z = -10;
+		posX1 = mousePos.x;
+		posY1 = mousePos.y;
 	}
 	void DoMouseUp(){
-		Vector3 mp = Input.mousePosition;
-		mp.z = -10;
-		posX2 = mp.x;
-		posY2 = mp.y;
+		Vector3 mousePos = Input.mousePosition;
+		mousePos.z = -10;
+		posX2 = mousePos.x;
+		posY2 = mousePos.y;
 		if(posX2 - posX1 > 20){
 		}else if(posX2 - posX1 < -20){
 		}else if(posY2 - posY1 > 20){
@@ -544,8 +544,8 @@ public class mainGameSolo : MonoBehaviour
 
 	public void DoFireworks(){
 		for (int i = 0; i < 10; i++) {
-			float f = Random.Range(0,5);
-			StartCoroutine(FireFireBall(f));
+			float waitTime = Random.Range(0,5);
+			StartCoroutine(FireFireBall(waitTime));
 		}
 	}
 
@@ -581,51 +581,51 @@ public class mainGameSolo : MonoBehaviour
 
 		// Brick count grows with level: lv below 10, 2*lv from 10 to 19, and lv again from 20.
 		// Level 15 tries 30 brick cells.
-		int amoBricks = 0;
+		int amoItems = 0;
 		int maxLevels = 10;
 		if(lv < maxLevels){
-			amoBricks = lv;
+			amoItems = lv;
 		}else if(lv >= maxLevels && lv < maxLevels * 2){
-			amoBricks = lv * 2;
+			amoItems = lv * 2;
 		}else if(lv >= maxLevels * 2){
-			amoBricks = lv;
+			amoItems = lv;
 		}
-		for (int i = 0; i < amoBricks; i++) {
+		for (int i = 0; i < amoItems; i++) {
 			// Random.Range with ints excludes its upper bound. x is 1..10, so column 0 never gets
 			// anything, and y is 0..6.
 			board[Random.Range(1,11),Random.Range(0,7)] = 1;
 		}
 
 		if(lv < maxLevels){
-			amoBricks = 1;
+			amoItems = 1;
 		}else if(lv >= maxLevels && lv < maxLevels * 2){
-			amoBricks = Random.Range(0,3);
+			amoItems = Random.Range(0,3);
 		}else if(lv >= maxLevels * 2){
-			amoBricks = Random.Range(0,5);
+			amoItems = Random.Range(0,5);
 		}
-		for (int i = 0; i < amoBricks; i++) {
+		for (int i = 0; i < amoItems; i++) {
 			board[Random.Range(1,11),Random.Range(0,7)] = 5;
 		}
 
 		if(lv < maxLevels){
-			amoBricks = 1;
+			amoItems = 1;
 		}else if(lv >= maxLevels && lv < maxLevels * 2){
-			amoBricks = Random.Range(0,3);
+			amoItems = Random.Range(0,3);
 		}else if(lv >= maxLevels * 2){
-			amoBricks = Random.Range(0,5);
+			amoItems = Random.Range(0,5);
 		}
-		for (int i = 0; i < amoBricks; i++) {
+		for (int i = 0; i < amoItems; i++) {
 			board[Random.Range(1,11),Random.Range(0,7)] = 3;
 		}
 
 		if(lv < maxLevels){
-			amoBricks = lv;
+			amoItems = lv;
 		}else if(lv >= maxLevels && lv < maxLevels * 2){
-			amoBricks = Random.Range(5,20);
+			amoItems = Random.Range(5,20);
 		}else if(lv >= maxLevels * 2){
-			amoBricks = Random.Range(5,30);
+			amoItems = Random.Range(5,30);
 		}
-		for (int i = 0; i < amoBricks; i++) {
+		for (int i = 0; i < amoItems; i++) {
 			board[Random.Range(1,11),Random.Range(0,7)] = 4;
 		}
 
@@ -633,48 +633,48 @@ public class mainGameSolo : MonoBehaviour
 		pikunikus1Array = GameObject.FindGameObjectsWithTag("mainPlayer");
 		// Spare hearts scale with missing lives. With 3 live players this is Random.Range(0, 6),
 		// so 0 to 5 hearts. With 9 players the range is empty and Unity returns 0.
-		amoBricks = Random.Range(0,9 - pikunikus1Array.Length);
-		for (int i = 0; i < amoBricks; i++) {
+		amoItems = Random.Range(0,9 - pikunikus1Array.Length);
+		for (int i = 0; i < amoItems; i++) {
 			board[Random.Range(1,11),Random.Range(0,7)] = 2;
 		}
 
 		// Gift Box
-		int gdex = PlayerPrefs.GetInt ("Aindex");
+		int lastAccessory = PlayerPrefs.GetInt ("Aindex");
 		// The gift box appears while the stored "Aindex" is below 29. A missing key reads as 0, so
 		// it shows.
-		if(gdex < 29){
+		if(lastAccessory < 29){
 			board[Random.Range(1,11),Random.Range(0,7)] = 9;
 		}
 		// Bug count equals the level. From level 10 the share shifts toward blue and red bugs. For
 		// example, at level 12, i below 9 makes 9 green and the rest 3 blue. Exactly level 30 uses
 		// the 0.5 / 0.9 split, and above 30 the split is 0.5 / 0.7.
-		amoBricks = lv;
+		amoItems = lv;
 		if(lv < maxLevels){
-			for(int i = 0; i < amoBricks; i++)
+			for(int i = 0; i < amoItems; i++)
 				board[Random.Range(1,11),Random.Range(0,7)] = 6;
 		}else if(lv >= maxLevels && lv < maxLevels * 2){
-			for(int i = 0; i < amoBricks; i++){
-				if(i < amoBricks* .75f){
+			for(int i = 0; i < amoItems; i++){
+				if(i < amoItems* .75f){
 					board[Random.Range(1,11),Random.Range(0,7)] = 6;
 				}else{
 					board[Random.Range(1,11),Random.Range(0,7)] = 7;
 				}
 			}
 		}else if(lv >= maxLevels * 2 && lv <= maxLevels * 3){
-			for(int i = 0; i < amoBricks; i++){
-				if(i < amoBricks * .5f){
+			for(int i = 0; i < amoItems; i++){
+				if(i < amoItems * .5f){
 					board[Random.Range(1,11),Random.Range(0,7)] = 6;
-				}else if(i >= amoBricks * .5f && i < amoBricks * .9f){
+				}else if(i >= amoItems * .5f && i < amoItems * .9f){
 					board[Random.Range(1,11),Random.Range(0,7)] = 7;
 				}else{
 					board[Random.Range(1,11),Random.Range(0,7)] = 8;
 				}
 			}
 		}else if(lv > maxLevels * 3){
-			for(int i = 0; i < amoBricks; i++){
-				if(i < amoBricks * .5f){
+			for(int i = 0; i < amoItems; i++){
+				if(i < amoItems * .5f){
 					board[Random.Range(1,11),Random.Range(0,7)] = 6;
-				}else if(i >= amoBricks * .5f && i < amoBricks * .7f){
+				}else if(i >= amoItems * .5f && i < amoItems * .7f){
 					board[Random.Range(1,11),Random.Range(0,7)] = 7;
 				}else{
 					board[Random.Range(1,11),Random.Range(0,7)] = 8;
@@ -864,7 +864,7 @@ public class mainGameSolo : MonoBehaviour
 		yield return new WaitForSeconds (2.0f);
 		// The order matters here. Invincibility from the fork wave is lifted and input turns back
 		// on only once the new board is in place.
-		DoAllPikunikusVinsible ();
+		DoAllPikunikusVincible ();
         fPartidaActiva = true;
         fLevelCompleted = false;
         fPoopBarDoFill1 = fPoopBarDoFill2 = true;
@@ -995,10 +995,10 @@ public class mainGameSolo : MonoBehaviour
 		DoBugSound ();
 		IncreaseScore ();
 		DoBonusInteraction ();
-		coroutineCheckLevelWon = StartCoroutine (CoCheclLevelWon ());
+		coroutineCheckLevelWon = StartCoroutine (CoCheckLevelWon ());
 	}
 
-	IEnumerator CoCheclLevelWon(){
+	IEnumerator CoCheckLevelWon(){
 		yield return new WaitForSeconds (1.0f);
 		bugsArray = GameObject.FindGameObjectsWithTag("bug");
 		if (bugsArray.Length <= 0 && !fLevelCompleted && fPartidaActiva) {
@@ -1085,7 +1085,7 @@ public class mainGameSolo : MonoBehaviour
 		ForksWarning ();
 		yield return new WaitForSeconds (amoForks + 3.5f);
 		fPartidaActiva = false;
-		DoAllPikunikusInvinsible ();
+		DoAllPikunikusInvincible ();
 		coroutineCreateBoard = StartCoroutine(CreateBoard ());
 	}
 	void ForksWarning(){
@@ -1195,10 +1195,10 @@ public class mainGameSolo : MonoBehaviour
 		chilisArray = GameObject.FindGameObjectsWithTag("chili");
 		if (chilisArray != null)
 		{
-			foreach (GameObject pPill in chilisArray)
+			foreach (GameObject pChili in chilisArray)
 			{
-				Instantiate (prefPuff, pPill.transform.position, pPill.transform.rotation);
-				Destroy(pPill.gameObject);
+				Instantiate (prefPuff, pChili.transform.position, pChili.transform.rotation);
+				Destroy(pChili.gameObject);
 			}
 		}
 		bricksArray = GameObject.FindGameObjectsWithTag("brick");
@@ -1234,39 +1234,39 @@ public class mainGameSolo : MonoBehaviour
 		GameObject.Find ("score").GetComponent<Animation> ().Play ("shake");
 	}
 	void DoBugSound(){
-		GameObject tmpObj = GameObject.Find ("bugDeath4Sound");
+		GameObject bugDeathSound = GameObject.Find ("bugDeath4Sound");
 		switch(cntMultiplicator){
 		case 0:
-			tmpObj.GetComponent<AudioSource> ().pitch = 0.7f;
-			tmpObj.GetComponent<AudioSource> ().Play ();
+			bugDeathSound.GetComponent<AudioSource> ().pitch = 0.7f;
+			bugDeathSound.GetComponent<AudioSource> ().Play ();
 			break;
 		case 1:
-			tmpObj.GetComponent<AudioSource> ().pitch = 0.8f;
-			tmpObj.GetComponent<AudioSource> ().Play ();
+			bugDeathSound.GetComponent<AudioSource> ().pitch = 0.8f;
+			bugDeathSound.GetComponent<AudioSource> ().Play ();
 			break;
 		case 2:
-			tmpObj.GetComponent<AudioSource> ().pitch = 0.9f;
-			tmpObj.GetComponent<AudioSource> ().Play ();
+			bugDeathSound.GetComponent<AudioSource> ().pitch = 0.9f;
+			bugDeathSound.GetComponent<AudioSource> ().Play ();
 			break;
 		case 3:
-			tmpObj.GetComponent<AudioSource> ().pitch = 1.0f;
-			tmpObj.GetComponent<AudioSource> ().Play ();
+			bugDeathSound.GetComponent<AudioSource> ().pitch = 1.0f;
+			bugDeathSound.GetComponent<AudioSource> ().Play ();
 			break;
 		case 4:
-			tmpObj.GetComponent<AudioSource> ().pitch = 1.1f;
-			tmpObj.GetComponent<AudioSource> ().Play ();
+			bugDeathSound.GetComponent<AudioSource> ().pitch = 1.1f;
+			bugDeathSound.GetComponent<AudioSource> ().Play ();
 			break;
 		case 5:
-			tmpObj.GetComponent<AudioSource> ().pitch = 1.3f;
-			tmpObj.GetComponent<AudioSource> ().Play ();
+			bugDeathSound.GetComponent<AudioSource> ().pitch = 1.3f;
+			bugDeathSound.GetComponent<AudioSource> ().Play ();
 			break;
 		case 6:
-			tmpObj.GetComponent<AudioSource> ().pitch = 1.5f;
-			tmpObj.GetComponent<AudioSource> ().Play ();
+			bugDeathSound.GetComponent<AudioSource> ().pitch = 1.5f;
+			bugDeathSound.GetComponent<AudioSource> ().Play ();
 			break;
 		case 7:
-			tmpObj.GetComponent<AudioSource> ().pitch = 2f;
-			tmpObj.GetComponent<AudioSource> ().Play ();
+			bugDeathSound.GetComponent<AudioSource> ().pitch = 2f;
+			bugDeathSound.GetComponent<AudioSource> ().Play ();
 			break;
 		default:
 			break;

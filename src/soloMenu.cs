@@ -189,17 +189,17 @@ public class soloMenu : MonoBehaviour
 		{
 			var N = JSON.Parse(www.text);
 			
-			string tNC ="";
-			string tNN = "";
-			string tKN = "";
+			string ranks ="";
+			string names = "";
+			string kills = "";
 			RectTransform myNewRect = GameObject.Find("rankListText").GetComponent<RectTransform>();
 			myNewRect.offsetMin = new Vector2(myNewRect.offsetMin.x, (230-30f*N["dreamlo"]["leaderboard"]["entry"].Count));
 			myNewRect.offsetMax = new Vector2(myNewRect.offsetMax.x, 0f);
 			for(int k = 0;k<N["dreamlo"]["leaderboard"]["entry"].Count;k++)
 			{
-				tNC+=  (k+1).ToString()+"\n";
-				tNN+=  (string)N["dreamlo"]["leaderboard"]["entry"][k]["name"]+"\n";
-				tKN+=  (string)N["dreamlo"]["leaderboard"]["entry"][k]["score"]+"\n";
+				ranks+=  (k+1).ToString()+"\n";
+				names+=  (string)N["dreamlo"]["leaderboard"]["entry"][k]["name"]+"\n";
+				kills+=  (string)N["dreamlo"]["leaderboard"]["entry"][k]["score"]+"\n";
 
 			}
 			
@@ -208,9 +208,9 @@ public class soloMenu : MonoBehaviour
 			{
 				GameObject.Find("growSound").GetComponent<AudioSource>().Play();
 			}
-			rankListText.text = tNC;
-			nameListText.text = tNN;
-			killsListText.text = tKN;
+			rankListText.text = ranks;
+			nameListText.text = names;
+			killsListText.text = kills;
 		}
 		else
 		{
@@ -251,8 +251,8 @@ public class soloMenu : MonoBehaviour
 	{
 		if(PlayerPrefs.GetString("myName")==string.Empty)
 		{
-			int cRN = UnityEngine.Random.Range(0, 9000);
-			PlayerPrefs.SetString("myName", "Pikuniku" +cRN);
+			int randomNumber = UnityEngine.Random.Range(0, 9000);
+			PlayerPrefs.SetString("myName", "Pikuniku" +randomNumber);
 		}
 		placeholderText.text = PlayerPrefs.GetString("myName");
 		
@@ -315,9 +315,9 @@ public class soloMenu : MonoBehaviour
 				else
 				{
 					
-					int rN = UnityEngine.Random.Range(0, 9000);
+					int randomNumber = UnityEngine.Random.Range(0, 9000);
 					
-					myCurrentName = myCurrentName + rN;
+					myCurrentName = myCurrentName + randomNumber;
 					PlayerPrefs.SetString("myName", myCurrentName);
 					
 					placeholderText.text = myCurrentName;
